@@ -48,28 +48,30 @@ public class GameTests
         Assert.Equal(2, Application.requestedLevel);
     }
 
+    static void AssertPaused(bool paused)
+    {
+        Assert.Equal(paused, Paused);
+        Assert.Equal(paused ? 0 : 1, Time.timeScale);
+        Assert.Equal(!paused, Controller.enabled);
+    }
+
     [Fact]
     public void PauseHoldsTheGameAndResumeUndoesIt()
     {
         Host.Begin("levelSelected=1", "Level1Time=10.0");
 
         Host.Do("pauseClicked");
-        Assert.True(Paused);
-        Assert.Equal(0, Time.timeScale);
-        Assert.False(Controller.enabled);
+        AssertPaused(true);
         Host.Do("1");
         Assert.Equal(10f, Host.logic.timeRemaining);
 
         Host.Do("resumeClicked");
-        Assert.False(Paused);
-        Assert.Equal(1, Time.timeScale);
-        Assert.True(Controller.enabled);
+        AssertPaused(false);
         Host.Do("1");
         Assert.Equal(9f, Host.logic.timeRemaining);
 
         Host.Do("escape");
-        Assert.True(Paused);
-        Assert.Equal(0, Time.timeScale);
+        AssertPaused(true);
     }
 
     [Fact]
